@@ -1,0 +1,46 @@
+using UnityEngine;
+using 纸嫁衣;
+using DG.Tweening;
+
+/// <summary>
+/// Insect selection: clicking the selected insect clears it, any other click selects this insect at
+/// 1.2 scale.
+/// </summary>
+public class Pass9_Modchong : MonoBehaviour
+{
+    public int id;
+    UIButton button;
+    Pass9_ChongService service;
+
+    private void Start()
+    {
+        service = Pass9_ChongService.instance;
+        button = GetComponent<UIButton>();
+
+        EventDelegate eventDelegate = new EventDelegate(() =>
+        {
+            // After a clear, selectchong is null, so the next check selects this insect again;
+            // clicking the selected insect leaves it selected.
+            if(service.selectchong==this)
+            {
+                service.selectchong = null;
+                transform.localScale = Vector3.one;
+            }
+
+            if (service.selectchong == null)
+            {
+                service.selectchong = this;
+                transform.localScale = Vector3.one*1.2f;
+            }
+            if (service.selectchong!=this&&service.selectchong!=null)
+            {
+                service.selectchong.transform.localScale = Vector3.one;
+                service.selectchong = this;
+                transform.localScale = Vector3.one * 1.2f;
+            }
+        });
+
+        button.onClick.Add(eventDelegate);
+    }
+
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using DG.Tweening;
+using 纸嫁衣;
+
+/// <summary>
+/// Holds no logic of its own beyond the base window.
+/// </summary>
+public class Pass9_huoluService : ViewWindowService
+{
+    private void Start()
+    {
+        
+    }
+
+    private void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Floating notice that waits one second, then drifts up while fading out and hides itself.
+/// </summary>
+public class TishiFCService : WPopupWindow_Hall
+{
+    public UILabel contentLabel;
+    public UISprite contentSprite;
+
+    public int fontScale = 1;
+    public int widthChazhi = 30;
+    public int heightChazhi = 30;
+
+    public UIPanel uiPanel;
+
+    float mainAlpha = 0;
+
+    public void openTishiWindows(string content, bool isAnimtion = true, float beginPosition = 0, float endPosition = 100, float speed = 1.5f)	
+	{
+        mainObj.SetActive(true);
+        contentLabel.text = content;
+        if (contentSprite != null)
+        {
+            // Background is sized from the label plus padding; e.g. a 200-wide label at scale 1
+            // with padding 30 gives 230.
+            contentSprite.width = ((int)contentLabel.width / fontScale) + widthChazhi;
+            contentSprite.height = ((int)contentLabel.height / fontScale) + heightChazhi;
+        }
+		if (isAnimtion) 
+		{
+			mainObj.transform.localPosition = new Vector3 (0, beginPosition, 0);
+            // Alpha is reset to 1 so a repeated notice starts fully visible before the fade tween
+            // drives it back to 0.
+            uiPanel.alpha = 1;
+            mainAlpha = uiPanel.alpha;
+            mainObj.transform.DOLocalMoveY (endPosition, speed).SetDelay(1.0f).OnComplete (closeWindow);
+            DOTween.To(() => mainAlpha, x => mainAlpha = x, 0, speed).SetDelay(1.0f).OnUpdate(() => { uiPanel.alpha = mainAlpha; });
+        }
+	}
+
+    public void closeWindow()
+    {
+        mainObj.SetActive(false);
+    }
+}

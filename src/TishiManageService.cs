@@ -1,0 +1,86 @@
+using UnityEngine;
+
+/// <summary>
+/// Owns lazily created popup windows; each is instantiated from its prefab on first request and
+/// then reused, parented under this object.
+/// </summary>
+public class TishiManageService : MonoBehaviour
+{
+    /// <summary>
+    /// Set in Awake, so callers must not use it before this object has awoken.
+    /// </summary>
+    public static TishiManageService instance;
+
+    GameObject tishiTCObj;
+    public GameObject tishiTCPref;
+	TishiTCService tishiTCService;
+
+    GameObject tishiFCObj;
+    public GameObject tishiFCPref;
+    TishiFCService tishiFCService;
+
+    GameObject tishiNewGameObj;
+    public GameObject tishiNewGamePref;
+    NewGameTCService newGameTCService;
+
+    GameObject quitObj;
+    public GameObject qutiPref;
+    QuitGameTCService quitGameTCService;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public TishiTCService getTishiTCService()
+    {
+        // Unity's overloaded == also reports true after the window object was destroyed, so a
+        // destroyed window is rebuilt on the next request.
+        if (tishiTCObj == null)
+        {
+            tishiTCObj = GameObject.Instantiate(tishiTCPref);
+            // Rotation is copied before reparenting; the window takes this object's local rotation
+            // value rather than combining with it.
+            tishiTCObj.transform.localRotation = ((MonoBehaviour)this).transform.localRotation;
+            tishiTCObj.transform.parent = ((MonoBehaviour)this).transform;
+            this.tishiTCService = tishiTCObj.GetComponent<TishiTCService>();
+        }
+        return this.tishiTCService;
+    }
+
+	public TishiFCService getTishiFCService()
+	{
+        if ((UnityEngine.Object)tishiFCObj == (UnityEngine.Object)null)
+		{
+            tishiFCObj = UnityEngine.Object.Instantiate(this.tishiFCPref);
+            this.tishiFCObj.transform.localRotation = ((Component)this).transform.localRotation;
+            this.tishiFCObj.transform.parent = ((Component)this).transform;
+            this.tishiFCService = this.tishiFCObj.GetComponent<TishiFCService>();
+		}
+		return this.tishiFCService;
+	}
+
+    public NewGameTCService getNewGameTCService()
+    {
+        if (tishiNewGameObj == null)
+        {
+            tishiNewGameObj = GameObject.Instantiate(tishiNewGamePref);
+            tishiNewGameObj.transform.localRotation = ((MonoBehaviour)this).transform.localRotation;
+            tishiNewGameObj.transform.parent = ((MonoBehaviour)this).transform;
+            this.newGameTCService = tishiNewGameObj.GetComponent<NewGameTCService>();
+        }
+        return this.newGameTCService;
+    }
+
+    public QuitGameTCService getQuitGameTCService()
+    {
+        if (quitObj == null)
+        {
+            quitObj = GameObject.Instantiate(qutiPref);
+            quitObj.transform.localRotation = ((MonoBehaviour)this).transform.localRotation;
+            quitObj.transform.parent = ((MonoBehaviour)this).transform;
+            this.quitGameTCService = quitObj.GetComponent<QuitGameTCService>();
+        }
+        return this.quitGameTCService;
+    }
+}
