@@ -1,5 +1,4 @@
 using UnityEngine;
-using 纸嫁衣;
 using DG.Tweening;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using 纸嫁衣;
 using DG.Tweening;
 using DG.Tweening.Core;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using 纸嫁衣;
 
 /// <summary>
 /// Insect puzzle: each of three insects goes on one of nine leaves and must match correct for its

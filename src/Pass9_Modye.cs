@@ -1,5 +1,4 @@
 using UnityEngine;
-using 纸嫁衣;
 
 /// <summary>
 /// One leaf. A click moves the selected insect here only if the leaf is in that insect's group:

@@ -1,5 +1,4 @@
 using UnityEngine;
-using 纸嫁衣;
 
 public class Pass9_chuanghuService : ViewWindowService
 {

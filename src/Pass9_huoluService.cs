@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using 纸嫁衣;
 
 /// <summary>
 /// Holds no logic of its own beyond the base window.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using 纸嫁衣;
 
 /// <summary>
 /// Formation button for one emotion: its progress in saved data decides whether a click opens the

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 大桌服务
+/// </summary>
+public class BigDeskService_passTwo : MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+using System;
+
+/// <summary>
+/// 道具
+/// </summary>
+[Serializable]
+public class Inventory
+{
+    public int Id;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 第1关
+/// </summary>
+public class PassOneService : PassService<PassOneService, PassData>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 第7关
+/// </summary>
+public class PassSevenService : PassService<PassSevenService, PassData>
+{
+}
