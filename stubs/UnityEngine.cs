@@ -69,9 +69,12 @@ namespace UnityEngine
             if (!was && activeInHierarchy) Engine.Awaken(this);
         }
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component, new() { return (T)AddComponent(typeof(T)); }
+
+        public Component AddComponent(Type componentType)
         {
-            T c = new T { gameObject = this };
+            Component c = (Component)Activator.CreateInstance(componentType);
+            c.gameObject = this;
             components.Add(c);
             if (activeInHierarchy) Engine.Awaken(this);
             return c;
