@@ -16,7 +16,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Linear, OutQuad, OutCubic, OutBack }
+    public enum Ease { Linear, OutCubic, OutBack }
 
     public enum LoopType { Restart, Yoyo }
 
@@ -27,7 +27,7 @@ namespace DG.Tweening
         internal float delay, duration, elapsed;
         internal int loops = 1;
         internal bool active = true, nested;
-        internal Ease ease = Ease.OutQuad;
+        internal Ease ease = Ease.Linear;
         internal AnimationCurve curve;
         internal LoopType loopType;
         bool started, complete;
@@ -111,10 +111,9 @@ namespace DG.Tweening
             float q = p - 1f;
             switch (ease)
             {
-                case Ease.Linear: return p;
                 case Ease.OutCubic: return q * q * q + 1f;
                 case Ease.OutBack: return 1f + 2.70158f * q * q * q + 1.70158f * q * q;
-                default: return 1f - q * q;
+                default: return p;
             }
         }
     }
@@ -157,6 +156,8 @@ namespace DG.Tweening
 
         internal override void Apply(float time)
         {
+            // At its end the sequence brings every nested tween to its end, whatever the rounding.
+            if (time >= duration) time = float.MaxValue;
             for (int i = 0; i < steps.Count && active; i++)
             {
                 KeyValuePair<float, object> step = steps[i];
@@ -252,13 +253,11 @@ namespace DG.Tweening
         public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
         {
             Vector3 start = Vector3.zero;
-            Tweener t = DOTween.Add(new Tweener(duration, () => start = target.position, p =>
+            return DOTween.Add(new Tweener(duration, () => start = target.position, p =>
             {
                 float f = p >= 1f ? 0f : fadeOut ? 1f - p : 1f;
                 target.position = start + new Vector3(UnityEngine.Random.Range(-strength.x, strength.x) * f, UnityEngine.Random.Range(-strength.y, strength.y) * f, UnityEngine.Random.Range(-strength.z, strength.z) * f);
             }));
-            t.SetEase(Ease.Linear);
-            return t;
         }
     }
 }
