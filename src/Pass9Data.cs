@@ -7,7 +7,10 @@ using System.Collections.Generic;
 [Serializable]
 public class Pass9Data : PassData
 {
-    public int[] chongPoint = new int[3];
+    /// <summary>
+    /// 虫子所在的叶子: each insect starts on the first leaf of its own group.
+    /// </summary>
+    public int[] chongPoint = new int[] { 3, 6, 0 };
     public bool ischong;
     public bool ishehua;
     public bool isuse_908;
@@ -15,9 +18,9 @@ public class Pass9Data : PassData
     public bool isuse_906;
     public int useMgTime;
     /// <summary>
-    /// 三个石桌转盘的角度
+    /// 三个石桌转盘的角度: each starts one step off, so a new game opens unsolved.
     /// </summary>
-    public int[] shizhuo = new int[3];
+    public int[] shizhuo = new int[] { -60, -72, -90 };
     public bool[] useFz = new bool[5];
     public int useHbTime;
     public bool useZzHb;
