@@ -160,7 +160,6 @@ namespace UnityEngine
             parentT = value;
             if (value != null) value.children.Add(this);
         }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
