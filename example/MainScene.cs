@@ -41,9 +41,10 @@ public class MainScene
     public readonly RotatingSlotGameService rotating;
     public readonly FireEffectService fire;
 
-    public MainScene()
+    /// <summary>A restart keeps the PlayerPrefs that the last run left.</summary>
+    public MainScene(bool restart = false)
     {
-        Engine.Reset();
+        Engine.Reset(restart);
         root = Go("UI Root", null, false);
         prefabs = Go("Prefabs", root.transform, false).transform;
 

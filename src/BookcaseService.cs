@@ -14,7 +14,7 @@ public class BookcaseService : MonoBehaviour
     /// </summary>
     public void buttonClick_openGuizi(int _id)
     {
-        setGuiziOpen(_id);
+        setGuiziOpen(_id, true);
         PassTwoService.instance.data.openDoorCount++;
     }
 
@@ -23,12 +23,12 @@ public class BookcaseService : MonoBehaviour
     /// </summary>
     public void autoOpenGuizi3()
     {
-        setGuiziOpen(3);
+        setGuiziOpen(3, true);
     }
 
-    void setGuiziOpen(int _id)
+    public void setGuiziOpen(int _id, bool _isOpen)
     {
-        guiziOpenObjs[_id].SetActive(true);
-        guiziCloseObjs[_id].SetActive(false);
+        guiziOpenObjs[_id].SetActive(_isOpen);
+        guiziCloseObjs[_id].SetActive(!_isOpen);
     }
 }

@@ -62,10 +62,11 @@ public class DeskService : MonoBehaviour
     }
 
     /// <summary>
-    /// Erases every level's record and the main data, but not the sound settings.
+    /// Erases every level's record, the main data and the bag, but not the sound settings.
     /// </summary>
     public void setNewGame()
     {
+        InventoryManager.instance.clearItems();
         foreach (PassManageService pass in SceneService.instance.passManageServices)
         {
             pass.deleteRecordData();
@@ -75,8 +76,12 @@ public class DeskService : MonoBehaviour
         setPassToMainView();
     }
 
+    /// <summary>
+    /// The level is closed, and so saved, before its record is erased.
+    /// </summary>
     public void resetGameCurPass()
     {
+        closeCurPass();
         SceneService.instance.getPassManageService(mainData.curLeave, false).deleteRecordData();
         enterPass(mainData.curLeave);
     }
@@ -100,6 +105,17 @@ public class DeskService : MonoBehaviour
     public void EnterEndPass(int _emotionID)
     {
         enterPass(13 + _emotionID);
+    }
+
+    /// <summary>
+    /// Escape, which is also Android's back key, is the top bar's hotkey.
+    /// </summary>
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            deskUI.topService.checkHotKeyState();
+        }
     }
 
     void closeCurPass()

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
-/// 背包: the items picked up and the one the player has chosen.
+/// 背包: the items picked up and the one the player has chosen. The item ids are kept in
+/// PlayerPrefs, written on each change and read when it wakes.
 /// </summary>
 public class InventoryManager : MonoBehaviour
 {
@@ -10,9 +12,20 @@ public class InventoryManager : MonoBehaviour
     public List<InventoryItem> inventoryItemList = new List<InventoryItem>();
     public InventoryItem curChooseItem;
 
+    const string itemsKey = "inventoryItems";
+
     void Awake()
     {
         instance = this;
+        foreach (int id in JsonConvert.DeserializeObject<List<int>>(PlayerPrefs.GetString(itemsKey, "[]")))
+        {
+            addItem(id);
+        }
+    }
+
+    void saveItems()
+    {
+        PlayerPrefs.SetString(itemsKey, JsonConvert.SerializeObject(inventoryItemList.ConvertAll(x => x.Inventory.Id)));
     }
 
     public void addItem(int _id)
@@ -21,6 +34,7 @@ public class InventoryManager : MonoBehaviour
         item.Inventory = new Inventory();
         item.Inventory.Id = _id;
         inventoryItemList.Add(item);
+        saveItems();
     }
 
     /// <summary>
@@ -38,6 +52,17 @@ public class InventoryManager : MonoBehaviour
         {
             curChooseItem = null;
         }
+        saveItems();
+    }
+
+    /// <summary>
+    /// 清空背包
+    /// </summary>
+    public void clearItems()
+    {
+        inventoryItemList.Clear();
+        curChooseItem = null;
+        saveItems();
     }
 
     /// <summary>

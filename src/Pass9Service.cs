@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 第九关: closing a view brings its object in the level scene into the state the data gives.
+/// 第九关: opening the level, or closing a view, brings its objects in the level scene into the
+/// state the data gives.
 /// </summary>
 public class Pass9Service : PassService<Pass9Service, Pass9Data>
 {
@@ -11,6 +12,13 @@ public class Pass9Service : PassService<Pass9Service, Pass9Data>
     public GameObject bjbObj;
     public GameObject hh_overObj;
     public GameObject zhizhuObj;
+
+    protected override void initPass()
+    {
+        init_ts();
+        init_hh();
+        init_zhizhu();
+    }
 
     /// <summary>
     /// 虫子: shown in place once solved.

@@ -161,10 +161,11 @@ public class Pass9_shengshouService : ViewWindowService
         {
             prop_hb[i].SetActive(false);
         }
+        use_mugun.init(data.useMgTime);
     }
     /// <summary>
-    /// Each use reveals and clicks the next hidden item. useMgTime is never reset here, so uses
-    /// past prop_hb.Length run past the end of the array.
+    /// Each use reveals and clicks the next hidden item. The slot counts its uses from useMgTime
+    /// (init_hong), so the two stay in step.
     /// </summary>
     public void Use_mugun()
     {

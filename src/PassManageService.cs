@@ -45,10 +45,22 @@ public abstract class PassManageService : MonoBehaviour
         }
         isCanDrag = true;
         mainObj.SetActive(true);
+        initPass();
     }
 
+    /// <summary>
+    /// Brings the level's scene into the state of its data when it opens.
+    /// </summary>
+    protected virtual void initPass()
+    {
+    }
+
+    /// <summary>
+    /// Saves the record, so that a restarted game reads it back.
+    /// </summary>
     public void closePass()
     {
+        saveRecordData();
         mainObj.SetActive(false);
         instance_base = null;
     }

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// A level with its own singleton and data type. The data is read from the record when the level
-/// is first opened, and stays in memory until the record is deleted.
+/// is first opened, and stays in memory until the record is deleted, which also takes the level's
+/// items out of the bag.
 /// </summary>
 public abstract class PassService<TSelf, TData> : PassManageService
     where TSelf : PassService<TSelf, TData>
@@ -37,5 +38,9 @@ public abstract class PassService<TSelf, TData> : PassManageService
     {
         PlayerPrefs.DeleteKey(recordKey);
         data = null;
+        foreach (ItemInfoModule item in _ItemInfoModules)
+        {
+            InventoryManager.instance.removeItem(item.id);
+        }
     }
 }

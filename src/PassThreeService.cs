@@ -10,19 +10,24 @@ public class PassThreeService : PassService<PassThreeService, PassThreeData>
     /// </summary>
     public GameObject[] yiguiOpenObjs;
 
+    protected override void initPass()
+    {
+        yiguiOpenObjs[0].SetActive(data.isGameOver_dzq);
+        yiguiOpenObjs[1].SetActive(data.isGameOver_rLock);
+    }
+
     public void finishiYiguiJiemi(int _id)
     {
         yiguiOpenObjs[_id - 1].SetActive(true);
     }
 
     /// <summary>
-    /// Marks the level done, saves, and returns to the main view as the top bar's exit does.
+    /// Marks the level done and returns to the main view as the top bar's exit does, which saves.
     /// </summary>
     public void gameOver()
     {
         DeskService.instance.mainData.passStateDic[passId] = 2;
         DeskService.instance.saveMainData();
-        saveRecordData();
         DeskService.instance.setPassToMainView();
     }
 }

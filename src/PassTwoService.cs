@@ -4,4 +4,9 @@
 public class PassTwoService : PassService<PassTwoService, PassTwoData>
 {
     public BookcaseService bookcaseService;
+
+    protected override void initPass()
+    {
+        bookcaseService.setGuiziOpen(3, data.isGameOver_bookcaseLock);
+    }
 }

@@ -191,16 +191,17 @@ namespace UnityEngine
             for (int i = (int)Math.Ceiling(seconds / deltaTime - 0.001f); i > 0; i--) Step(deltaTime);
         }
 
-        /// <summary>Destroys every object and clears the clock, input, stored prefs, quit flag and tweens.</summary>
-        public static void Reset()
+        /// <summary>Destroys every object and clears the clock, input, stored prefs (unless kept), quit flag and tweens.</summary>
+        public static void Reset(bool keepPlayerPrefs = false)
         {
             DG.Tweening.DOTween.KillAll();
             foreach (GameObject go in objects.ToArray()) MarkDestroyed(go);
             objects.Clear();
             Time.time = 0;
             Time.deltaTime = 0;
-            PlayerPrefs.DeleteAll();
+            if (!keepPlayerPrefs) PlayerPrefs.DeleteAll();
             Input.SetMouse(Vector3.zero, false);
+            Input.SetKey(KeyCode.None);
             Input.EndFrame();
             Application.isQuitRequested = false;
         }

@@ -141,16 +141,26 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The left mouse button and pointer, set by the host; Down and Up last one frame.</summary>
+    /// <summary>The left mouse button, pointer and a held key, set by the host; Down and Up last one frame.</summary>
     public static class Input
     {
         static bool pressed, wasPressed;
+        static KeyCode key, lastKey;
         public static Vector3 mousePosition { get; private set; }
         public static void SetMouse(Vector3 position, bool isPressed) { mousePosition = position; pressed = isPressed; }
+        /// <summary>The key held down, or KeyCode.None.</summary>
+        public static void SetKey(KeyCode heldKey) { key = heldKey; }
+        public static bool GetKeyDown(KeyCode code) { return key == code && lastKey != code; }
         public static bool GetMouseButtonDown(int button) { return pressed && !wasPressed; }
         public static bool GetMouseButton(int button) { return pressed; }
         public static bool GetMouseButtonUp(int button) { return !pressed && wasPressed; }
-        internal static void EndFrame() { wasPressed = pressed; }
+        internal static void EndFrame() { wasPressed = pressed; lastKey = key; }
+    }
+
+    public enum KeyCode
+    {
+        None,
+        Escape
     }
 
     public class Collider2D : Behaviour { }

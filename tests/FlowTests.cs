@@ -40,6 +40,80 @@ public class FlowTests
     }
 
     [Fact]
+    public void LeavingALevelSavesTheRecordThatARestartedGameReads()
+    {
+        MainScene s = new MainScene();
+        s.desk.enterPass(4);
+        PassTwoService.instance.data.openDoorCount = 2;
+        s.Click("setting");
+        s.Click("exit");
+        s = new MainScene(true);
+        s.desk.enterPass(4);
+        Assert.Equal(2, PassTwoService.instance.data.openDoorCount);
+    }
+
+    [Fact]
+    public void TheBagIsKeptAcrossARestartALevelResetTakesItsItemsAndAGameResetAll()
+    {
+        MainScene s = new MainScene();
+        s.inventory.addItem(1601);
+        s.inventory.addItem(501);
+        s = new MainScene(true);
+        s.desk.enterPass(16);
+        s.Click("setting");
+        s.Click("reset");
+        s.tishi.getNewGameTCService().buttonClick_queding();
+        Assert.Equal(new[] { 501 }, s.inventory.inventoryItemList.ConvertAll(x => x.Inventory.Id));
+        s.Click("setting");
+        s.Click("exit");
+        s.Click("setting");
+        s.Click("reset");
+        s.tishi.getNewGameTCService().buttonClick_queding();
+        Assert.Empty(new MainScene(true).inventory.inventoryItemList);
+    }
+
+    [Fact]
+    public void OpeningALevelBringsItsSceneIntoTheStateOfItsData()
+    {
+        MainScene s = new MainScene();
+        s.desk.enterPass(3);
+        PassThreeService.instance.finishiYiguiJiemi(2);
+        s.desk.resetGameCurPass();
+        Assert.False(PassThreeService.instance.yiguiOpenObjs[1].activeSelf);
+        PassThreeService.instance.data.isGameOver_dzq = true;
+        s.desk.enterPass(4);
+        PassTwoService.instance.data.isGameOver_bookcaseLock = true;
+        s.desk.enterPass(9);
+        Pass9Service p = Pass9Service.instance;
+        p.data.ischong = p.data.useZzHb = true;
+        s.desk.enterPass(3);
+        Assert.True(PassThreeService.instance.yiguiOpenObjs[0].activeSelf);
+        s.desk.enterPass(4);
+        BookcaseService b = PassTwoService.instance.bookcaseService;
+        Assert.True(b.guiziOpenObjs[3].activeSelf && !b.guiziCloseObjs[3].activeSelf);
+        s.desk.enterPass(9);
+        Assert.True(p.ts_overObj.activeSelf && !p.hh_overObj.activeSelf && !p.zhizhuObj.activeSelf);
+    }
+
+    [Fact]
+    public void EscapeClosesTheOpenMenuFirstThenLeavesTheLevel()
+    {
+        MainScene s = new MainScene();
+        s.desk.enterPass(3);
+        s.Click("setting");
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(s.passes[2].mainObj.activeSelf);
+            Input.SetKey(KeyCode.Escape);
+            Engine.Step();
+            Input.SetKey(KeyCode.None);
+            Engine.Step();
+            Assert.False(s.top.menuObj.activeSelf);
+        }
+        Assert.True(s.desk.deskUI.mainViewObj.activeSelf);
+    }
+
+    [Fact]
     public void AnOpenMenuBlocksDraggingInALevelAndClosingItAllowsIt()
     {
         MainScene s = new MainScene();

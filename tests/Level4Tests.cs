@@ -242,6 +242,20 @@ public class Level4Tests
     }
 
     [Fact]
+    public void TheBigDeskOpensTheTornPagesAsTheDataLeftThem()
+    {
+        Level4 l = new Level4();
+        l.data.isOpenTablature = true;
+        l.data.residualPageTypeDic[2] = new ResidualPage { pos = new Vector3(50, 0) };
+        BigDeskService_passTwo desk = View<BigDeskService_passTwo>("BigDesk", l.s.passes[3].mainObj.transform);
+        desk.residualPageService = l.rp;
+        desk.OpenShow(null, false, true);
+        Assert.True(l.rp.mainObj.activeSelf && l.rp.openTablatureObj.activeSelf);
+        Assert.True(l.rp.residualPageModels[2].gameObject.activeSelf && !l.rp.residualPageModels[1].gameObject.activeSelf);
+        Assert.Equal(new Vector3(50, 0), l.rp.residualPageModels[2].transform.localPosition);
+    }
+
+    [Fact]
     public void ReopenedCabinetKeepsPickedItemsAndDrawersAndAnUnlockedDrawerIgnoresItems()
     {
         Level4 l = new Level4();

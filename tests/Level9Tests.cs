@@ -245,6 +245,24 @@ public class Level9Tests
     }
 
     [Fact]
+    public void RedSlotCountsFromTheSavedUsesAndAgainFromZeroAfterAReset()
+    {
+        d.useMgTime = 1; // as a restarted game reads it
+        Open(cave);
+        cave.hongClick();
+        for (int i = 0; i < 2; i++)
+        {
+            s.Choose(910);
+            ss.use_mugun.buttonClick_useProp();
+        }
+        Assert.Equal(2, d.useMgTime);
+        s.desk.resetGameCurPass();
+        cave.hongClick();
+        ss.use_mugun.buttonClick_useProp();
+        Assert.Equal(1, d.useMgTime);
+    }
+
+    [Fact]
     public void DialsTurnTogetherAndShowTheItemWhenAllReadZero()
     {
         d.shizhuo = new[] { -240, -144, -180 }; // one press of each button short of solved
