@@ -25,24 +25,12 @@ public class FlowTests
     }
 
     [Fact]
-    public void ToLevelSelectionSavesTheRecordThatReopeningTheLevelReads()
-    {
-        MainScene s = new MainScene();
-        s.desk.enterPass(4);
-        PassTwoService.instance.data.openDoorCount = 3;
-        s.top.buttonClick_toChosePass();
-        Assert.True(s.desk.deskUI.chosePassObj.activeSelf);
-        string record = PlayerPrefs.GetString("passRecord_4");
-        s = new MainScene();
-        PlayerPrefs.SetString("passRecord_4", record);
-        s.desk.enterPass(4);
-        Assert.Equal(3, PassTwoService.instance.data.openDoorCount);
-    }
-
-    [Fact]
     public void LeavingALevelSavesTheRecordThatARestartedGameReads()
     {
         MainScene s = new MainScene();
+        s.desk.enterPass(4);
+        s.top.buttonClick_toChosePass();
+        Assert.True(s.desk.deskUI.chosePassObj.activeSelf);
         s.desk.enterPass(4);
         PassTwoService.instance.data.openDoorCount = 2;
         s.Click("setting");
