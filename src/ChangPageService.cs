@@ -10,12 +10,11 @@ public class ChangPageService : MonoBehaviour {
 	public OverEventService clickEvent_changeScene;
 
 	/// <summary>
-	/// Resets both indices to 0, while the arrows are set from _curPageId. When _curPageId is not
-	/// 0, the arrows and the indices disagree.
+	/// Sets both indices and the arrows from _curPageId, the part that is shown.
 	/// </summary>
 	public void init(int _curPageId){
-		lastPartIndex = 0;
-		curPartIndex = 0;
+		lastPartIndex = _curPageId;
+		curPartIndex = _curPageId;
 		if(scenePartObjs.Length == 1){
 			jiantou_left.SetActive(false);
 			jiantou_right.SetActive(false);

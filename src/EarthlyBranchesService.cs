@@ -62,6 +62,11 @@ public class EarthlyBranchesService : ViewWindowService
         for (int a = 0; a < hxPosIdArr.Length; a++)
         {
             dizhiModels[a].init(this);
+            if (data.isGameOver_dzq)
+            {
+                // A solved cabinet stays locked when it is opened again.
+                dizhiModels[a].closeButton();
+            }
             posIdList.Add(hxPosIdArr[a]);
             // Each branch is placed in its saved cell; dizhiModels must cover every entry in the
             // saved array.
@@ -69,8 +74,8 @@ public class EarthlyBranchesService : ViewWindowService
         }
         for (int a = 0; a < dizhiGeziModel.Length; a++)
         {
-            // Occupied cells start closed to the ray, empty ones open.
-            if (posIdList.Contains(a))
+            // Occupied cells, and all cells of a solved cabinet, start closed to the ray; empty ones open.
+            if (posIdList.Contains(a) || data.isGameOver_dzq)
             {
                 dizhiGeziModel[a].init(false, this);
             }

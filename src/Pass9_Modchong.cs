@@ -18,15 +18,13 @@ public class Pass9_Modchong : MonoBehaviour
 
         EventDelegate eventDelegate = new EventDelegate(() =>
         {
-            // After a clear, selectchong is null, so the next check selects this insect again;
-            // clicking the selected insect leaves it selected.
+            // Clicking the selected insect clears it and stops there.
             if(service.selectchong==this)
             {
                 service.selectchong = null;
                 transform.localScale = Vector3.one;
             }
-
-            if (service.selectchong == null)
+            else if (service.selectchong == null)
             {
                 service.selectchong = this;
                 transform.localScale = Vector3.one*1.2f;

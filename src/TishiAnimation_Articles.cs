@@ -67,7 +67,10 @@ public class TishiAnimation_Articles : MonoBehaviour {
 	
 	private void updateAlpha () {
 		label.alpha = alphaValue;
-		// The background never goes above 0.6 alpha, while the label reaches 1.
+		// The background, where there is one, never goes above 0.6 alpha, while the label reaches 1.
+		if (diSprite == null) {
+			return;
+		}
 		if (alphaValue >= 0.6f) {
 			diSprite.alpha = 0.6f;
 		}else{

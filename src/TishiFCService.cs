@@ -16,6 +16,7 @@ public class TishiFCService : WPopupWindow_Hall
     public UIPanel uiPanel;
 
     float mainAlpha = 0;
+    Tween moveTween, fadeTween;
 
     public void openTishiWindows(string content, bool isAnimtion = true, float beginPosition = 0, float endPosition = 100, float speed = 1.5f)	
 	{
@@ -35,8 +36,10 @@ public class TishiFCService : WPopupWindow_Hall
             // drives it back to 0.
             uiPanel.alpha = 1;
             mainAlpha = uiPanel.alpha;
-            mainObj.transform.DOLocalMoveY (endPosition, speed).SetDelay(1.0f).OnComplete (closeWindow);
-            DOTween.To(() => mainAlpha, x => mainAlpha = x, 0, speed).SetDelay(1.0f).OnUpdate(() => { uiPanel.alpha = mainAlpha; });
+            // The previous notice's tweens are killed, so they neither hide nor fade this one.
+            if (moveTween != null) { moveTween.Kill(); fadeTween.Kill(); }
+            moveTween = mainObj.transform.DOLocalMoveY (endPosition, speed).SetDelay(1.0f).OnComplete (closeWindow);
+            fadeTween = DOTween.To(() => mainAlpha, x => mainAlpha = x, 0, speed).SetDelay(1.0f).OnUpdate(() => { uiPanel.alpha = mainAlpha; });
         }
 	}
 

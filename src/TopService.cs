@@ -30,7 +30,7 @@ public class TopService : MonoBehaviour
         // Arrow points back to its closed orientation each time the bar is shown, matching the
         // hidden menu.
         this.jiantou.eulerAngles = Vector3.zero;
-        this.menuObj.SetActive(false);
+        this.showMenu(false);
         this.menuObj_main.SetActive(settingStyle == 0);
         this.menuObj_pass.SetActive(settingStyle == 1);
         this.tishiObj.SetActive(settingStyle == 1);

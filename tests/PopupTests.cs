@@ -68,6 +68,12 @@ public class PopupTests
         Assert.Equal(100f, notice.mainObj.transform.localPosition.y);
         Assert.Equal(0f, notice.uiPanel.alpha);
         Assert.False(notice.mainObj.activeSelf);
+        notice.openTishiWindows("第一条");
+        Engine.Run(2f);
+        notice.openTishiWindows("第二条");
+        Engine.Run(0.6f);
+        Assert.True(notice.mainObj.activeSelf);
+        Assert.Equal(1f, notice.uiPanel.alpha);
     }
 
     [Fact]
@@ -121,6 +127,11 @@ public class PopupTests
         Assert.False(s.notesBox.mainObj.activeSelf);
         s.notes.play("新的一行");
         Assert.Equal("新的一行", s.notesBox.label.text);
+        Engine.Run(4f);
+        s.notesBox.diSprite = null;
+        s.notes.play("无底");
+        Engine.Run(1.1f);
+        Assert.Equal(1f, s.notesBox.label.alpha);
     }
 
     [Fact]
@@ -140,6 +151,11 @@ public class PopupTests
         Assert.False(s.changPage.scenePartObjs[0].activeSelf);
         Assert.True(s.changPage.jiantou_left.activeSelf);
         Assert.False(s.changPage.jiantou_right.activeSelf);
+        s.changPage.init(1);
+        s.changPage.buttonClick_left();
+        Engine.Run(0.6f);
+        Assert.True(s.changPage.scenePartObjs[0].activeSelf);
+        Assert.False(s.changPage.scenePartObjs[1].activeSelf);
     }
 
     [Fact]
