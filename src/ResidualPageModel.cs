@@ -180,7 +180,7 @@ public class ResidualPageModel : RayButtonService
         if (buttonHit.transform != null && buttonHit.transform.name.Contains(nameStr))
         {
             // The new position is the start position plus how far the touch moved since the press.
-            curLPos = moveObjBeginLPos + ((Vector3)(touchPosition - dragBeginV));
+            curLPos = moveObjBeginLPos + (touchPosition - dragBeginV);
             setShowLPos(curLPos);
         }
 

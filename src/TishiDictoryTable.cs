@@ -22,10 +22,10 @@ public class TishiDictoryTable : WYTishiDictoryTable
                 return "取消";
             case 0:
                 return "确定";
-            case TishiDictoryTable.tishiButton_toMainView:
+            case tishiButton_toMainView:
                 return "确定";
             case 3:
-                return ("确定");
+                return "确定";
             default:
                 return "取消";
         }

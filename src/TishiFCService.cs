@@ -26,8 +26,8 @@ public class TishiFCService : WPopupWindow_Hall
         {
             // Background is sized from the label plus padding; e.g. a 200-wide label at scale 1
             // with padding 30 gives 230.
-            contentSprite.width = ((int)contentLabel.width / fontScale) + widthChazhi;
-            contentSprite.height = ((int)contentLabel.height / fontScale) + heightChazhi;
+            contentSprite.width = (contentLabel.width / fontScale) + widthChazhi;
+            contentSprite.height = (contentLabel.height / fontScale) + heightChazhi;
         }
 		if (isAnimtion) 
 		{

@@ -41,8 +41,8 @@ public class TishiManageService : MonoBehaviour
             tishiTCObj = GameObject.Instantiate(tishiTCPref);
             // Rotation is copied before reparenting; the window takes this object's local rotation
             // value rather than combining with it.
-            tishiTCObj.transform.localRotation = ((MonoBehaviour)this).transform.localRotation;
-            tishiTCObj.transform.parent = ((MonoBehaviour)this).transform;
+            tishiTCObj.transform.localRotation = transform.localRotation;
+            tishiTCObj.transform.parent = transform;
             this.tishiTCService = tishiTCObj.GetComponent<TishiTCService>();
         }
         return this.tishiTCService;
@@ -50,11 +50,11 @@ public class TishiManageService : MonoBehaviour
 
 	public TishiFCService getTishiFCService()
 	{
-        if ((UnityEngine.Object)tishiFCObj == (UnityEngine.Object)null)
+        if (tishiFCObj == null)
 		{
             tishiFCObj = UnityEngine.Object.Instantiate(this.tishiFCPref);
-            this.tishiFCObj.transform.localRotation = ((Component)this).transform.localRotation;
-            this.tishiFCObj.transform.parent = ((Component)this).transform;
+            this.tishiFCObj.transform.localRotation = transform.localRotation;
+            this.tishiFCObj.transform.parent = transform;
             this.tishiFCService = this.tishiFCObj.GetComponent<TishiFCService>();
 		}
 		return this.tishiFCService;
@@ -65,8 +65,8 @@ public class TishiManageService : MonoBehaviour
         if (tishiNewGameObj == null)
         {
             tishiNewGameObj = GameObject.Instantiate(tishiNewGamePref);
-            tishiNewGameObj.transform.localRotation = ((MonoBehaviour)this).transform.localRotation;
-            tishiNewGameObj.transform.parent = ((MonoBehaviour)this).transform;
+            tishiNewGameObj.transform.localRotation = transform.localRotation;
+            tishiNewGameObj.transform.parent = transform;
             this.newGameTCService = tishiNewGameObj.GetComponent<NewGameTCService>();
         }
         return this.newGameTCService;
@@ -77,8 +77,8 @@ public class TishiManageService : MonoBehaviour
         if (quitObj == null)
         {
             quitObj = GameObject.Instantiate(qutiPref);
-            quitObj.transform.localRotation = ((MonoBehaviour)this).transform.localRotation;
-            quitObj.transform.parent = ((MonoBehaviour)this).transform;
+            quitObj.transform.localRotation = transform.localRotation;
+            quitObj.transform.parent = transform;
             this.quitGameTCService = quitObj.GetComponent<QuitGameTCService>();
         }
         return this.quitGameTCService;
