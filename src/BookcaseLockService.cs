@@ -71,8 +71,7 @@ public class BookcaseLockService : ViewWindowService
     {
         // Reads the roller's current id after it turns, then checks whether every roller matches.
         curValues[_index] = rollerLockServices[_index].curId;
-        bool isFinish = checkResult();
-        if (isFinish)//结束
+        if (checkResult())//结束
         {
             GameSoundManager.instance.playOneShot(GameSoundManager.instance.audioDic.audioClip_yx_jiemiSuccess);
             data.isGameOver_bookcaseLock = true;

@@ -122,9 +122,8 @@ public class EarthlyBranchesService : ViewWindowService
         // The selection is cleared after one move, so the player must pick a branch again for the
         // next.
         curChoseDizhiID = -1;
-        recodeValue();
-        bool isFinish = checkResult();
-        if (isFinish)//结束
+        recordValue();
+        if (checkResult())//结束
         {
             overMiniGame();
         }
@@ -169,7 +168,7 @@ public class EarthlyBranchesService : ViewWindowService
     /// <summary>
     /// 记录数据
     /// </summary>
-    void recodeValue()
+    void recordValue()
     {
         data.hxSpPosIds = hxPosIdArr;
     }

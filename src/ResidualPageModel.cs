@@ -92,43 +92,41 @@ public class ResidualPageModel : RayButtonService
         {
             residualPageService = _residualPageService;
         }
-        Vector3 posC = new Vector3(0, 0, 0);
+        Vector3 pos = new Vector3(0, 0, 0);
         // Random.Range on floats includes both ends, so the page can land on the edge corners.
-        posC.x = UnityEngine.Random.Range(_limLeftV.x, _limRightV.x);
-        posC.y = UnityEngine.Random.Range(_limLeftV.y, _limRightV.y);
-        Vector3 realPos = posC;
-        // The random position is applied first because cheEndPos measures from the live transform
+        pos.x = UnityEngine.Random.Range(_limLeftV.x, _limRightV.x);
+        pos.y = UnityEngine.Random.Range(_limLeftV.y, _limRightV.y);
+        // The random position is applied first because checkEndPos measures from the live transform
         // position.
-        setLocalPos(realPos);
-        bool isCloseEndPos = cheEndPos();
-        if (isCloseEndPos)
+        setLocalPos(pos);
+        if (checkEndPos())
         {
             // Each axis is pushed by maxDis away from the target, e.g. x 10 with target 15 and
             // maxDis 20 becomes -10; this can leave the corner limits.
-            if (realPos.x <= endLPos.x)
+            if (pos.x <= endLPos.x)
             {
-                realPos.x = posC.x - maxDis;
+                pos.x = pos.x - maxDis;
             }
             else
             {
-                realPos.x = posC.x + maxDis;
+                pos.x = pos.x + maxDis;
             }
-            if (posC.y <= endLPos.y)
+            if (pos.y <= endLPos.y)
             {
-                realPos.y = posC.y - maxDis;
+                pos.y = pos.y - maxDis;
             }
             else
             {
-                realPos.y = posC.y + maxDis;
+                pos.y = pos.y + maxDis;
             }
         }
-        setLocalPos(realPos);
+        setLocalPos(pos);
         setSpriteDepth(_depth);
         openRayButton();
         isMoveEnd = false;
         ResidualPage curResidualPage = new ResidualPage();
         curResidualPage.depth = _depth;
-        curResidualPage.pos = realPos;
+        curResidualPage.pos = pos;
         curResidualPage.isEndMove = isMoveEnd;
         // Adds the page to the service's dictionary; the same index twice throws, so this runs
         // once per page.
@@ -192,8 +190,7 @@ public class ResidualPageModel : RayButtonService
         {
             // On release within maxDis of the target the page snaps there, is marked placed and
             // locked; otherwise it stays where dropped.
-            bool isCloseEndPos = cheEndPos();
-            if (isCloseEndPos)
+            if (checkEndPos())
             {
                 isMoveEnd = true;
                 closeRayButton();
@@ -204,7 +201,7 @@ public class ResidualPageModel : RayButtonService
             residualPageService.exitClickResidualPage(index, moveObj.transform.localPosition, isMoveEnd);
         }
     }
-    bool cheEndPos()
+    bool checkEndPos()
     {
         // Uses the distance in local space, so maxDis is in the same local units as endLPos.
         if (Vector3.Distance(moveObj.transform.localPosition, endLPos) <= maxDis)
