@@ -43,7 +43,7 @@ public class FireEffectService : ViewWindowService
             updateFillAmount(fillAmountValue);
         }));
 
-        seq.OnComplete(overAniamtion);
+        seq.OnComplete(overAnimation);
     }
 
     void beginAnimation()
@@ -62,7 +62,7 @@ public class FireEffectService : ViewWindowService
     /// <summary>
     /// Sets isGameOver before calling gameOver, so that call already sees the finished state.
     /// </summary>
-    void overAniamtion()
+    void overAnimation()
     {
         mainObj.SetActive(false);
         PassThreeService.instance.data.isGameOver = true;

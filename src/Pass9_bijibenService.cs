@@ -12,9 +12,9 @@ public class Pass9_bijibenService : ViewWindowService
     public GameObject jiantouL;
     public GameObject jiantouR;
     /// <summary>
-    /// time is never reset, so reopening the window shows the last page viewed.
+    /// pageIndex is never reset, so reopening the window shows the last page viewed.
     /// </summary>
-    int time;
+    int pageIndex;
     bool iscanclick=true;
     Sequence timeSeq;
     public override void ChangeView_close()
@@ -36,15 +36,15 @@ public class Pass9_bijibenService : ViewWindowService
             shu[i].SetActive(false);
         }
         fanshu.SetActive(false);
-        shu[time].SetActive(true);
-        chenkjiantou();
+        shu[pageIndex].SetActive(true);
+        checkJiantou();
         iscanclick = true;
     }
     public void Click_L()
     {
         if(iscanclick)
         {
-            if(time == 0)
+            if(pageIndex == 0)
             {
                 return;
             }
@@ -52,13 +52,13 @@ public class Pass9_bijibenService : ViewWindowService
             // back to true.
             iscanclick = false;
 
-            time--;
-            if (time < 0)
+            pageIndex--;
+            if (pageIndex < 0)
             {
-                time = 0;
+                pageIndex = 0;
             }
             fanye();
-            chenkjiantou();
+            checkJiantou();
         }
     }
     /// <summary>
@@ -67,19 +67,19 @@ public class Pass9_bijibenService : ViewWindowService
     /// </summary>
     public void Click_R()
     {
-        if (time == 3)
+        if (pageIndex == 3)
         {
             return;
         }
         iscanclick = false;
-        time++;
+        pageIndex++;
 
-        if (time > 3)
+        if (pageIndex > 3)
         {
-            time = 3;
+            pageIndex = 3;
         }
         fanye();
-        chenkjiantou();
+        checkJiantou();
     }
     void fanye()
     {
@@ -99,20 +99,20 @@ public class Pass9_bijibenService : ViewWindowService
                 shu[i].SetActive(false);
             }
             fanshu.SetActive(false);
-            shu[time].SetActive(true);
+            shu[pageIndex].SetActive(true);
             iscanclick = true;
             });
 
     }
-    void chenkjiantou()
+    void checkJiantou()
     {
-        if(time==0)
+        if(pageIndex==0)
         {
             jiantouL.SetActive(false);
             jiantouR.SetActive(true);
             return;
         }
-        if (time == 3)
+        if (pageIndex == 3)
         {
             jiantouL.SetActive(true);
             jiantouR.SetActive(false);
@@ -125,12 +125,12 @@ public class Pass9_bijibenService : ViewWindowService
     /// <summary>
     /// Kills the page turn so its callback does not switch pages after the window has closed.
     /// </summary>
-    public override void CloseShow(bool isReturnRoLastView=true)
+    public override void CloseShow(bool isReturnToLastView=true)
     {
         if (timeSeq != null)
         {
             timeSeq.Kill();
         }
-        base.CloseShow(isReturnRoLastView);
+        base.CloseShow(isReturnToLastView);
     }
 }

@@ -13,7 +13,7 @@ public class Pass9_hehuaService : ViewWindowService
     public int clickid;
     public int[] correctArr;
     public GameObject prop_909;
-    int flag;
+    int correctCount;
 
     Pass9Data data;
     public override void ChangeView_close()
@@ -47,19 +47,19 @@ public class Pass9_hehuaService : ViewWindowService
     }
 
     /// <summary>
-    /// flag counts correct clicks after the first. On the sixth correct click flag is already 5, so
-    /// the puzzle is solved and correctArr needs at least six entries.
+    /// correctCount counts correct clicks after the first. On the sixth correct click it is already 5,
+    /// so the puzzle is solved and correctArr needs at least six entries.
     /// </summary>
     public void correct()
     {
-        if (flag == 5)
+        if (correctCount == 5)
         {
             data.ishehua = true;
             prop_909.SetActive(true);
             return;
         }
-        flag++;
-        clickid = correctArr[flag];
+        correctCount++;
+        clickid = correctArr[correctCount];
     }
     public void error()
     {
@@ -67,7 +67,7 @@ public class Pass9_hehuaService : ViewWindowService
         {
             hehua[i].reset();
         }
-        flag = 0;
+        correctCount = 0;
         clickid = correctArr[0];
     }
 }

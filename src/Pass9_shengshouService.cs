@@ -214,12 +214,12 @@ public class Pass9_shengshouService : ViewWindowService
     /// <summary>
     /// Kills the reveal so its callback does not run on a closed window.
     /// </summary>
-    public override void CloseShow(bool isReturnRoLastView=true)
+    public override void CloseShow(bool isReturnToLastView=true)
     {
         if (timeSeq != null)
         {
             timeSeq.Kill();
         }
-        base.CloseShow(isReturnRoLastView);
+        base.CloseShow(isReturnToLastView);
     }
 }

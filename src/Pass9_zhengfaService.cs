@@ -62,24 +62,24 @@ public class Pass9_zhengfaService : ViewWindowService {
         data.useFz[0]=true;
         props[0].SetActive(true);
         use[0].SetActive(false);
-        CheckScen1Over();
+        CheckScene1Over();
     }
     public void Use_bai(){
         data.useFz[1]=true;
         props[1].SetActive(true);
         use[1].SetActive(false);
-        CheckScen1Over();
+        CheckScene1Over();
     }
     public void Use_lv(){
         data.useFz[2]=true;
         props[2].SetActive(true);
         use[2].SetActive(false);
-        CheckScen1Over();
+        CheckScene1Over();
     }public void Use_hei(){
         data.useFz[3]=true;
         props[3].SetActive(true);
         use[3].SetActive(false);
-        CheckScen1Over();
+        CheckScene1Over();
     }
     public void Use_hong(){
         data.useFz[4]=true;
@@ -92,10 +92,10 @@ public class Pass9_zhengfaService : ViewWindowService {
             mg.SetActive(true);
             mg.GetComponent<PropButtonService>().buttonClick_click();
         }
-        CheckScen1Over();
+        CheckScene1Over();
     }
 
-    private void CheckScen1Over(){
+    private void CheckScene1Over(){
         for(int i=0;i<data.useFz.Length;i++){
             if(!data.useFz[i]){
                 isdone =false;

@@ -76,7 +76,7 @@ public class Pass9_zhizhuService : ViewWindowService {
         falseSeq.Append(zhizhu.transform.DOLocalMove(new Vector3(-5,-25,0),0.3f).SetLoops(4,LoopType.Yoyo).SetEase(Ease.Linear));
     }
 
-    public override void CloseShow (bool isReturnRoLastView = true) {
-        base.CloseShow (isReturnRoLastView);
+    public override void CloseShow (bool isReturnToLastView = true) {
+        base.CloseShow (isReturnToLastView);
     }
 }

@@ -31,7 +31,7 @@ public class PropResidualPageOne : PropButtonService
     /// </summary>
     protected override void playAnimation()
     {
-        float tempFloat = normalFillAmount;
+        float fillAmountValue = normalFillAmount;
         // A running sequence is killed first so two sequences never drive the same transform and
         // fill together.
         if (seq != null)
@@ -42,9 +42,9 @@ public class PropResidualPageOne : PropButtonService
         seq.Append(mainTransform.DOLocalMove(new Vector3(0, -25, 0), 0.3f).SetEase(Ease.OutCubic));
         // The fill tween starts from the default value, not the sprite's current fill, e.g. 0.175
         // up to 1 over 0.3 seconds.
-        seq.Join(DOTween.To(() => tempFloat, x => tempFloat = x, 1f, 0.3f).SetEase(Ease.OutCubic).OnUpdate(() =>
+        seq.Join(DOTween.To(() => fillAmountValue, x => fillAmountValue = x, 1f, 0.3f).SetEase(Ease.OutCubic).OnUpdate(() =>
         {
-            targetSprite.fillAmount = tempFloat;
+            targetSprite.fillAmount = fillAmountValue;
         }));
         if (playStyle == PlayStyle.Scale)
         {
@@ -53,12 +53,12 @@ public class PropResidualPageOne : PropButtonService
         else if (playStyle == PlayStyle.MoveUp)
         {
             seq.Append(mainTransform.DOLocalMove(moveTargetPos, duration).SetDelay(0.2f).SetEase(moveAnimationCurve));
-            float alphaVlaue = 1;
+            float alphaValue = 1;
             // The fade starts after duration + 0.1 seconds, so the page moves before it fades;
             // overAnimation runs only when the fade ends.
-            seq.Join(DOTween.To(() => alphaVlaue, x => alphaVlaue = x, 0, 0.2f).SetDelay(duration + 0.1f).OnUpdate(() =>
+            seq.Join(DOTween.To(() => alphaValue, x => alphaValue = x, 0, 0.2f).SetDelay(duration + 0.1f).OnUpdate(() =>
             {
-                setAlpha(alphaVlaue);
+                setAlpha(alphaValue);
             }).OnComplete(overAnimation));
         }
     }

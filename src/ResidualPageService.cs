@@ -174,7 +174,7 @@ public class ResidualPageService : MonoBehaviour
         residualPageDic[_curId].depth = _isMoveEnd ? finishDepth : normalDepth;
         residualPageModels[_curId].setSpriteDepth(residualPageDic[_curId].depth);
         // Saved before the completion check, so the last drop is stored even if the check fails.
-        recodeValue();
+        recordValue();
         if (_isMoveEnd && checkResult())
         {
             GameSoundManager.instance.playOneShot(GameSoundManager.instance.audioDic.audioClip_yx_jiemiSuccess);
@@ -185,7 +185,7 @@ public class ResidualPageService : MonoBehaviour
     /// <summary>
     /// 记录数值
     /// </summary>
-    void recodeValue()
+    void recordValue()
     {
         data.residualPageTypeDic = residualPageDic;
     }

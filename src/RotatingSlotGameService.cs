@@ -41,7 +41,7 @@ public class RotatingSlotGameService : ViewWindowService
     public void setCurRotationID(int _curModelID, int _value)
     {
         curValue[_curModelID] = _value;
-        recodeValue();
+        recordValue();
 
         if (checkResult())
         {
@@ -79,7 +79,7 @@ public class RotatingSlotGameService : ViewWindowService
     {
         heidiSprite.alpha = _value;
     }
-    void recodeValue()
+    void recordValue()
     {
         data.rotatingLockRIDs = curValue;
     }

@@ -14,7 +14,7 @@ public class TishiAnimation_Articles : MonoBehaviour {
 
     private bool isCanAddNewContent = true;
 	
-	private int oneLineShowLenth = 10;
+	private int oneLineShowLength = 10;
 	
 	private int di_chazhi_Height = 16;
 
@@ -34,7 +34,7 @@ public class TishiAnimation_Articles : MonoBehaviour {
 		if(diSprite!=null){
 			// The background height comes from the line count times the font size, plus padding.
 			// For example, 25 characters with 10 per line at size 20 gives 3 × 20 + 16 = 76.
-			diSprite.height = Mathf.CeilToInt((float)_content.Length/oneLineShowLenth)*label.fontSize + di_chazhi_Height;
+			diSprite.height = Mathf.CeilToInt((float)_content.Length/oneLineShowLength)*label.fontSize + di_chazhi_Height;
 		}
 		
         isCanAddNewContent =false;

@@ -7,9 +7,9 @@ using UnityEngine;
 public class TishiButtonModel : WYTishiButtonModel
 {
 
-    public override void showButtonLabel(WYTishiTCService tishiTCS, string tcN, WYTishiButtonData data)
+    public override void showButtonLabel(WYTishiTCService _tishiTCService, string _content, WYTishiButtonData data)
     {
-        base.showButtonLabel(tishiTCS, tcN, data);
+        base.showButtonLabel(_tishiTCService, _content, data);
     }
 
     public override void clickButton()

@@ -18,7 +18,7 @@ public class TishiFCService : WPopupWindow_Hall
     float mainAlpha = 0;
     Tween moveTween, fadeTween;
 
-    public void openTishiWindows(string content, bool isAnimtion = true, float beginPosition = 0, float endPosition = 100, float speed = 1.5f)	
+    public void openTishiWindows(string content, bool isAnimation = true, float beginPosition = 0, float endPosition = 100, float speed = 1.5f)	
 	{
         mainObj.SetActive(true);
         contentLabel.text = content;
@@ -29,7 +29,7 @@ public class TishiFCService : WPopupWindow_Hall
             contentSprite.width = (contentLabel.width / fontScale) + widthChazhi;
             contentSprite.height = (contentLabel.height / fontScale) + heightChazhi;
         }
-		if (isAnimtion) 
+		if (isAnimation) 
 		{
 			mainObj.transform.localPosition = new Vector3 (0, beginPosition, 0);
             // Alpha is reset to 1 so a repeated notice starts fully visible before the fade tween

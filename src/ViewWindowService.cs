@@ -40,11 +40,11 @@ public class ViewWindowService : MonoBehaviour
     {
     }
 
-    public virtual void CloseShow(bool isReturnRoLastView)
+    public virtual void CloseShow(bool isReturnToLastView)
     {
         mainObj.SetActive(false);
         curView = null;
-        if (isReturnRoLastView && lastView != null)
+        if (isReturnToLastView && lastView != null)
         {
             lastView.mainObj.SetActive(true);
             curView = lastView;

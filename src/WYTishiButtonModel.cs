@@ -9,11 +9,11 @@ public class WYTishiButtonModel : MonoBehaviour
     protected WYTishiTCService wTishiTCService;
     protected WYTishiButtonData tishiButtonData;
 
-    public virtual void showButtonLabel(WYTishiTCService tishiTCS, string tcN, WYTishiButtonData data)
+    public virtual void showButtonLabel(WYTishiTCService _tishiTCService, string _content, WYTishiButtonData data)
     {
-        wTishiTCService = tishiTCS;
+        wTishiTCService = _tishiTCService;
         tishiButtonData = data;
-        label.text = tcN;
+        label.text = _content;
     }
 
     public virtual void clickButton()

@@ -148,9 +148,9 @@ public class ZhenfaBTMod : RayButtonService
                 break;
         }
     }
-    public void init(bool flag)
+    public void init(bool isOpen)
     {
-        if (!flag)
+        if (!isOpen)
         {
             closeRayButton();
             return;
