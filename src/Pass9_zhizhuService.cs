@@ -47,7 +47,7 @@ public class Pass9_zhizhuService : ViewWindowService {
         data.useHbTime++;
         data.propList.Add(916);
 
-        // Kills the previous sequence so two runs never drive anim_hb at the same time.
+        // Kills the previous sequence so two runs never drive anima_hb at the same time.
         if(trueSeq!=null){
             trueSeq.Kill(false);
         }
